@@ -47,7 +47,7 @@ public class BgAudioSourse : MonoBehaviour
     }
 
     /// <summary>
-    /// Unlike BGMusicButton, this does not save, and it never sets isMusicOn back to true.
+    /// Unlike BGMusicButton, this does not save the setting.
     /// </summary>
     public void MusicButton(){
         if(bgMusic.isPlaying)
@@ -62,6 +62,7 @@ public class BgAudioSourse : MonoBehaviour
             musicBtn.image.sprite = musicBtnSprites[0];
             bgMusic.time = time;
             bgMusic.Play();
+            GameController.instance.isMusicOn = true;
         }
         }
 
