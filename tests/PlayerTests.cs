@@ -31,6 +31,7 @@ public class PlayerTests : GameTest
         Host.Press(Find("JumpBtn"));
         Host.Run(1);
         Assert.Equal(14f, Body.velocity.y, 3);
+        // Releasing JumpBtn clears the held jump, so back on the ground only Space jumps.
         Host.Release(Find("JumpBtn"));
         Ball.transform.position = new Vector3(0, 0);
         Host.Run(1);
@@ -61,7 +62,7 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
-    public void ReleasingAnArrowStopsBothDirectionsAndAnyOtherButtonStopsTheJump()
+    public void ReleasingAnArrowStopsBothDirectionsButNotTheJump()
     {
         Level1();
         Host.Press(Find("LeftBtn"));
@@ -72,10 +73,6 @@ public class PlayerTests : GameTest
         Host.Press(Find("JumpBtn"));
         Host.Release(Find("LeftBtn"));
         Host.Run(1);
-        Assert.Equal(14f, Body.velocity.y, 3);
-        Host.Release(Find("JumpBtn"));
-        Ball.transform.position = new Vector3(0, 0);
-        Host.Run(2);
         Assert.Equal(14f, Body.velocity.y, 3);
     }
 
