@@ -43,11 +43,6 @@ public class liftSwitch : MonoBehaviour
             if(coll.gameObject.transform.position.x< gameObject.transform.position.x)
             {
                 doorOpen = true;
-                audi.PlayOneShot(soundManger.instance.switchon);
-                anim.SetBool("switchOn", doorOpen);
-                // The lift receives the new state one second after the switch animation changes.
-                yield return new WaitForSeconds(1);
-                liftUpDownScript.liftOn = doorOpen;
             }
             else
             {
@@ -55,6 +50,7 @@ public class liftSwitch : MonoBehaviour
             }
                 audi.PlayOneShot(soundManger.instance.switchon);
                 anim.SetBool("switchOn", doorOpen);
+                // The lift receives the new state one second after the switch animation changes.
                 yield return new WaitForSeconds(1);
                 liftUpDownScript.liftOn = doorOpen;
         }

@@ -92,6 +92,7 @@ public class LevelObjectTests : GameTest
         Assert.True(lever.GetComponent<Animator>().GetBool("switchOn"));
         Host.Run(50);
         Assert.True(lift.liftOn);
+        Assert.Single(lever.GetComponent<AudioSource>().oneShots);
         Hit(lever, Player(10));
         Host.Run(55);
         Assert.False(lift.liftOn || lever.GetComponent<Animator>().GetBool("switchOn"));
@@ -515,6 +516,7 @@ public class LevelObjectTests : GameTest
             water.AddComponent<waterLevelhighScript>();
             flood = Make("flood", 320, 100);
             Make("flood switch").AddComponent<lv29WaTERuP>().Water = flood;
+            Make("water switch").AddComponent<waterUpSwitch>();
             falling = Make("falling");
             falling.GetComponent<Rigidbody2D>().isKinematic = true;
             falling.AddComponent<ULFALLDOWN>();
@@ -531,7 +533,7 @@ public class LevelObjectTests : GameTest
         reset.ResetPosition();
         Assert.Equal(new Vector3(106.01f, -4.6f), box.transform.position);
         Hit(Find("flood switch"), player);
-        waterLevelhighScript.waterUp = true;
+        Hit(Find("water switch"), player);
         Host.Run(10);
         waterLevelhighScript.waterUp = false;
         Assert.Equal(new Vector3(320, 100.82f), flood.transform.position);
