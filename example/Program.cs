@@ -33,7 +33,7 @@ public static class Program
 
     /// <summary>
     /// run N | click NAME | press NAME | release NAME | key left, right, none or jump | touch NAME |
-    /// hit NAME. False for a line it cannot read.
+    /// hit NAME | video watch or close. False for a line it cannot read.
     /// </summary>
     static bool Play(string line)
     {
@@ -67,6 +67,9 @@ public static class Program
                 return true;
             case "hit" when target != null && ball != null:
                 Host.Collide(ball, target, Contact.Enter);
+                return true;
+            case "video" when name == "watch" || name == "close":
+                Host.EndVideo(name == "watch");
                 return true;
             default:
                 return false;

@@ -4,10 +4,11 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using AppodealAds.Unity.Api;
+using AppodealAds.Unity.Common;
 
 
 
-public class gamePlayController : MonoBehaviour {
+public class gamePlayController : MonoBehaviour, IRewardedVideoAdListener {
 
 	public static gamePlayController instance;
 
@@ -40,6 +41,7 @@ public class gamePlayController : MonoBehaviour {
 		// Auto-caching lets a rewarded video load in the background, so isLoaded can be true by
 		// the time PlayerDied checks it.
 		Appodeal.setAutoCache (Appodeal.REWARDED_VIDEO, true);
+		Appodeal.setRewardedVideoCallbacks (this);
 	}
 
 	// Use this for initialization
@@ -283,6 +285,7 @@ public class gamePlayController : MonoBehaviour {
 	}
 	IEnumerator pausegame()
 	{
+		isGamePaused = true;
 		pauseBtn.interactable = false;
 		PausePanel.SetActive (true);
 		pauseTImeloadedLevelText.text = SceneManager.GetActiveScene ().name;
@@ -290,13 +293,16 @@ public class gamePlayController : MonoBehaviour {
 		yield return new WaitForSeconds (1);
 		// The one-second wait runs before time is frozen because WaitForSeconds counts scaled
 		// time; with timeScale already at 0 the wait would never end and the pause panel would get
-		// no frames to animate in.
-		Time.timeScale = 0;
+		// no frames to animate in. A resume during the wait cancels the freeze.
+		if (isGamePaused) {
+			Time.timeScale = 0;
+		}
 	}
 	IEnumerator resumeGame()
 	{
 		// Time must be restored before the scaled 1.2 s wait below, or the coroutine would stall
 		// with the pause panel still active.
+		isGamePaused = false;
 		Time.timeScale = 1;
 		PausePanel.GetComponent<Animator> ().Play ("PausePanelOut");
 		yield return new WaitForSeconds (1.2f);
@@ -397,6 +403,18 @@ public class gamePlayController : MonoBehaviour {
 		watchVdoBtn.interactable = false;
 		videoHighliter.enabled = false;
 	}
+	// The ad SDK calls these when the rewarded video ends: the lives come only for one watched
+	// to its end.
+	public void onRewardedVideoFinished(double amount, string name)
+	{
+		videoWatchRewarded ();
+	}
+	public void onRewardedVideoClosed(bool finished)
+	{
+		if (!finished) {
+			videoSkipped ();
+		}
+	}
 	public void videoWatchRewarded()
 	{
 		StartCoroutine (videoWatchedA ());
@@ -433,7 +451,6 @@ public class gamePlayController : MonoBehaviour {
 	public void canShowRewardvdo() 
 	{	
 		Appodeal.show (Appodeal.REWARDED_VIDEO);
-		videoWatchRewarded ();
 	}
 	public void DieTimeRewardVdoAd(){
 		if (Appodeal.isLoaded (Appodeal.REWARDED_VIDEO)) {

@@ -65,6 +65,8 @@ public class liftUpDown : MonoBehaviour
     void OnCollisionExit2D(Collision2D coll){
         if(coll.gameObject.tag == "Player")
         {
+            // A landing whose one-second wait hasn't ended doesn't start the lift.
+            StopAllCoroutines();
             playerStay = false;
         }
     }

@@ -1,7 +1,18 @@
 // Stand-in for the Appodeal ad SDK: no network and no ads. An ad type counts as loaded once it is
 // initialized, while its auto-caching is on (it is unless setAutoCache turned it off); show and
-// hide write a line to the console's error stream.
+// hide write a line to the console's error stream. A rewarded video that show started ends when
+// the player watches or closes it (StandIn.Host.EndVideo), and its listener is told.
 using System;
+using AppodealAds.Unity.Common;
+
+namespace AppodealAds.Unity.Common
+{
+    public interface IRewardedVideoAdListener
+    {
+        void onRewardedVideoFinished(double amount, string name);
+        void onRewardedVideoClosed(bool finished);
+    }
+}
 
 namespace AppodealAds.Unity.Api
 {
@@ -9,6 +20,8 @@ namespace AppodealAds.Unity.Api
     {
         public const int INTERSTITIAL = 1, BANNER = 2, BANNER_TOP = 4, REWARDED_VIDEO = 8;
         internal static int initialized, notCached;
+        internal static bool videoShown;
+        internal static IRewardedVideoAdListener rewardedVideoListener;
 
         public static void initialize(string appKey, int adTypes) => initialized |= adTypes;
 
@@ -16,7 +29,13 @@ namespace AppodealAds.Unity.Api
 
         public static bool isLoaded(int adTypes) => (initialized & adTypes) == adTypes && (notCached & adTypes) == 0;
 
-        public static void show(int adTypes) => Console.Error.WriteLine("Appodeal show " + Name(adTypes));
+        public static void setRewardedVideoCallbacks(IRewardedVideoAdListener listener) => rewardedVideoListener = listener;
+
+        public static void show(int adTypes)
+        {
+            Console.Error.WriteLine("Appodeal show " + Name(adTypes));
+            videoShown |= adTypes == REWARDED_VIDEO && isLoaded(adTypes);
+        }
 
         public static void hide(int adTypes) => Console.Error.WriteLine("Appodeal hide " + Name(adTypes));
 

@@ -223,6 +223,8 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) => Host.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
+
+        public void StopAllCoroutines() => Host.coroutines.RemoveAll(c => c.owner == this);
     }
 
     public class Coroutine

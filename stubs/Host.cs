@@ -59,6 +59,7 @@ namespace StandIn
             Input.keysDown.Clear();
             PlayerPrefs.values = null;
             Appodeal.initialized = Appodeal.notCached = 0;
+            Appodeal.videoShown = false;
         }
 
         /// <summary>
@@ -266,6 +267,23 @@ namespace StandIn
             if (target.activeInHierarchy)
             {
                 target.components.OfType<T>().ToList().ForEach(handle);
+            }
+        }
+
+        /// <summary>
+        /// The player watches the rewarded video on screen to its end, or closes it early, and the
+        /// ad SDK tells its listener. The stand-in has no reward settings, so the amount is 0.
+        /// </summary>
+        public static void EndVideo(bool watched)
+        {
+            if (Appodeal.videoShown)
+            {
+                Appodeal.videoShown = false;
+                if (watched)
+                {
+                    Appodeal.rewardedVideoListener?.onRewardedVideoFinished(0, "");
+                }
+                Appodeal.rewardedVideoListener?.onRewardedVideoClosed(watched);
             }
         }
 

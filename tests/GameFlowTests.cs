@@ -154,6 +154,10 @@ public class GameFlowTests : GameTest
         Host.Run(60);
         Assert.Null(Find("PausePanel"));
         Assert.True(Btn("pauseBtn").interactable);
+        Host.Click(Btn("pauseBtn"));
+        Host.Click(Btn("resume"));
+        Host.Run(120);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]

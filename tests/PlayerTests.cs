@@ -124,6 +124,9 @@ public class PlayerTests : GameTest
         Host.Click(Btn("watchVdoBtn"));
         Assert.Equal(1, Logged("Appodeal show REWARDED_VIDEO"));
         Host.Run(60);
+        Assert.Equal("Life=0", Text("lifeLeft"));
+        Host.EndVideo(true);
+        Host.Run(60);
         Assert.Equal("Life=2", Text("lifeLeft"));
         Assert.False(Find("Cplock").GetComponent<Image>().enabled);
         Host.Click(Btn("checkPointBtn"));
@@ -132,8 +135,11 @@ public class PlayerTests : GameTest
         Play.failedToLaodVideo();
         Assert.Equal("Conn.Error", Play.loseTimeLiveText.text);
         Play.watchVdoBtn.interactable = true;
-        Play.videoSkipped();
+        Play.canShowRewardvdo();
+        Host.EndVideo(false);
+        Host.Run(60);
         Assert.Equal("Sorry.U skipped", Play.loseTimeLiveText.text);
+        Assert.Equal(2, Game.currentLives);
         Assert.False(Play.watchVdoBtn.interactable);
     }
 }
