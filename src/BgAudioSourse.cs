@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class BgAudioSourse : MonoBehaviour
 {
-    public static BgAudioSourse instane;
+    public static BgAudioSourse instance;
 
     private AudioSource bgMusic;
 
@@ -15,10 +15,10 @@ public class BgAudioSourse : MonoBehaviour
     // Start is called before the first frame update
 
     private void Awake() {
-        // The first instance is kept as instane.
-        if(instane == null)
+        // The first instance is kept.
+        if(instance == null)
         {
-            instane = this;
+            instance = this;
         }
         bgMusic = GetComponent<AudioSource>();
     }

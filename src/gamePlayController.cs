@@ -95,7 +95,7 @@ public class gamePlayController : MonoBehaviour, IRewardedVideoAdListener {
 		// Lives are decremented before being copied into GameController, so the reloaded scene
 		// starts with one fewer.
 		playerLives--;
-		BgAudioSourse.instane.musicStop();
+		BgAudioSourse.instance.musicStop();
 		GameController.instance.currentLives = playerLives;
 		GameController.instance.currentStar = playerStar;
 		pauseBtn.interactable = false;
@@ -176,7 +176,7 @@ public class gamePlayController : MonoBehaviour, IRewardedVideoAdListener {
 		PlayerPrefs.SetInt ("Cp",0);
 
 
-		BgAudioSourse.instane.musicStop();
+		BgAudioSourse.instance.musicStop();
 		// 10 stars earns gold, 7–9 silver, anything else bronze. The same thresholds are used in
 		// Update and in the win panel below.
 		if (playerStar == 10) {
