@@ -46,9 +46,9 @@ public class MovingPlatform : MonoBehaviour
 
            else
             {
-                Vector3 t2heScale = transform.localScale;
-                t2heScale.x = 1;
-                transform.localScale = t2heScale;
+                Vector3 theScale = transform.localScale;
+                theScale.x = 1;
+                transform.localScale = theScale;
             }
             
             currentPoint = wayPoints[pointSelection];

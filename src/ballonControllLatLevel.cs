@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class ballonControllLatLevel : MonoBehaviour
 {
-    private Rigidbody2D bb;
-    private ConstantForce2D conste;
+    private Rigidbody2D myBody;
+    private ConstantForce2D constForce;
 
     public GameObject parashhot;
     private Rigidbody2D paraBody; 
@@ -11,22 +11,22 @@ public class ballonControllLatLevel : MonoBehaviour
 
     private bool lastcinrma = true;
 
-    private EdgeCollider2D polColl;
+    private EdgeCollider2D edgeColl;
     // Start is called before the first frame update
 
     private void Awake()
     {
-        bb = GetComponent<Rigidbody2D>();
-        conste = GetComponent<ConstantForce2D>();
+        myBody = GetComponent<Rigidbody2D>();
+        constForce = GetComponent<ConstantForce2D>();
         paraBody = parashhot.GetComponent<Rigidbody2D>();
         thishinge = GetComponent<HingeJoint2D>();
 
-        polColl = GetComponent<EdgeCollider2D>();
+        edgeColl = GetComponent<EdgeCollider2D>();
     }
     void Start()
     {
         // The balloon hangs kinematic until the player touches it.
-        bb.isKinematic = true;
+        myBody.isKinematic = true;
     }
 
     // Update is called once per frame
@@ -53,15 +53,15 @@ public class ballonControllLatLevel : MonoBehaviour
     void OnCollisionStay2D(Collision2D coll){
         if(coll.gameObject.tag == "Player")
         {
-            bb.isKinematic = false;
-            conste.force = new Vector2(30f,-5f);
+            myBody.isKinematic = false;
+            constForce.force = new Vector2(30f,-5f);
         }
          // Past x = 400 the push changes to (20, 9), angling it upward.
          if(coll.gameObject.tag == "Player")
         {
             if(gameObject.transform.position.x > 400f)
             {
-                conste.force = new Vector2(20,9f);
+                constForce.force = new Vector2(20,9f);
             }
         }
 
@@ -70,7 +70,7 @@ public class ballonControllLatLevel : MonoBehaviour
         {
             if(gameObject.transform.position.x > 480)
             {
-                polColl.isTrigger = true;
+                edgeColl.isTrigger = true;
             }
         }
 
@@ -85,13 +85,13 @@ public class ballonControllLatLevel : MonoBehaviour
         {
             if(gameObject.transform.position.x < 222f)
             {
-            bb.isKinematic = true;
-            bb.isKinematic = false;
-            conste.force = new Vector2(20f,50f);
+            myBody.isKinematic = true;
+            myBody.isKinematic = false;
+            constForce.force = new Vector2(20f,50f);
             }
             else if(gameObject.transform.position.x <= 400f)
             {
-                bb.velocity = new Vector2(10f,-0.1f);
+                myBody.velocity = new Vector2(10f,-0.1f);
                 Debug.Log("x");
             }
         }
@@ -102,18 +102,18 @@ public class ballonControllLatLevel : MonoBehaviour
     void OnTriggerExit2D(Collider2D target){
         if(gameObject.transform.position.x <= 600)
             {
-                bb.velocity = new Vector2(30f,-18);
+                myBody.velocity = new Vector2(30f,-18);
                 Debug.Log("u");
             } 
         // Leaving freezeZ clears the constant force and gives both bodies gravity scale 2, so
         // gravity drives them from here.
         if(target.tag == "freezeZ")
         {
-            thishinge.connectedBody = bb;
+            thishinge.connectedBody = myBody;
             paraBody.freezeRotation = false;
-            bb.velocity = new Vector2 (5,0);
-            conste.force = new Vector2(0,0);
-            bb.gravityScale = 2;
+            myBody.velocity = new Vector2 (5,0);
+            constForce.force = new Vector2(0,0);
+            myBody.gravityScale = 2;
             paraBody.gravityScale = 2;
         }
 

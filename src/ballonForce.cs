@@ -3,13 +3,13 @@ using UnityEngine;
 public class ballonForce : MonoBehaviour
 {
     private Rigidbody2D myBody;
-    private ConstantForce2D conste;
+    private ConstantForce2D constForce;
     public int collExitX = -20;
     public int collExitY = 18;
     public int LimitX = 500;
     private void Awake() {
         myBody = GetComponent<Rigidbody2D>();
-        conste = GetComponent<ConstantForce2D>();
+        constForce = GetComponent<ConstantForce2D>();
         
     }
     // Start is called before the first frame update
@@ -27,7 +27,7 @@ public class ballonForce : MonoBehaviour
         {
             myBody.isKinematic = true;
             myBody.isKinematic = false;
-            conste.force = new Vector2(0f,0);
+            constForce.force = new Vector2(0f,0);
         }
     }
 
@@ -38,14 +38,14 @@ public class ballonForce : MonoBehaviour
         if(coll.gameObject.tag == "Player")
         {
             myBody.isKinematic = false;
-         conste.force = new Vector2(70f,0f);
+         constForce.force = new Vector2(70f,0f);
 
          // Past LimitX (500 by default), the push becomes a gentle downward force instead.
          if(transform.position.x >LimitX)
          {
              myBody.isKinematic = true;
              myBody.isKinematic = false;
-             conste.force = new Vector2(0f,-3f);
+             constForce.force = new Vector2(0f,-3f);
          }
         }
     }
@@ -58,7 +58,7 @@ public class ballonForce : MonoBehaviour
         if(coll.gameObject.tag == "Player")
         {
            myBody.isKinematic = true;
-           conste.force = new Vector2(collExitX, collExitY);
+           constForce.force = new Vector2(collExitX, collExitY);
            myBody.isKinematic = false;
         }
     }

@@ -6,11 +6,11 @@ public class playerCameraStaratue : MonoBehaviour
 
     public GameObject playerr;
 
-    private Animator caMAnim;
+    private Animator camAnim;
     // Start is called before the first frame update
 
     private void Awake() {
-        caMAnim = cam.GetComponent<Animator>();
+        camAnim = cam.GetComponent<Animator>();
     }
     void Start()
     {
@@ -30,14 +30,14 @@ public class playerCameraStaratue : MonoBehaviour
         {
             if(playerr.transform.position.x < 80)
             {
-                caMAnim.Play("startueCamera");
+                camAnim.Play("startueCamera");
             }
         }
          // This check is independent of the height test: past x = 200 the camera is told to go
          // idle.
          if(playerr.transform.position.x > 200)
                 {
-                    caMAnim.SetBool("goIdle",true);
+                    camAnim.SetBool("goIdle",true);
                 }
     }
 }

@@ -9,7 +9,7 @@ public class useMFalse : MonoBehaviour
     void Start()
     {
         hinge = GetComponent<HingeJoint2D>();
-        StartCoroutine(st());
+        StartCoroutine(stopMotor());
     }
 
     // Update is called once per frame
@@ -18,7 +18,7 @@ public class useMFalse : MonoBehaviour
         
     }
 
-    IEnumerator st()
+    IEnumerator stopMotor()
     {
         // The motor drives the hinge for 2.7 s of scaled time. After that the joint swings freely.
         yield return new WaitForSeconds(2.7f);
