@@ -33,7 +33,7 @@ public class missilelvTemp : MonoBehaviour
         // s before it is destroyed. The child circle collider becomes solid.
         if (coll.gameObject.GetComponent<Collider2D>() != null && coll.gameObject.tag!="Player")
         {
-            MyBody.gravityScale = (3);
+            MyBody.gravityScale = 3;
             anim.Play("MissileFade");
             Destroy(gameObject, 0.7f);
             gameObject.tag = "Ammo";

@@ -267,7 +267,7 @@ public class playerScript : MonoBehaviour
             // that is 0.5 s of real time.
             StartCoroutine(deadlyCoroutine());
         }
-        if (coll.tag ==(  "Star"))
+        if (coll.tag == "Star")
         {
             StartCoroutine(starColl());
         }
