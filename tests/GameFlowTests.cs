@@ -7,7 +7,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 1-4 and 8-12 of shared/JOBS.md, through the example's scenes, and the rules they rest on.
+/// The menus, the saved progress, a level from start to finish, its pickups and the music, through
+/// the example's scenes, and the rules they rest on.
 /// </summary>
 public class GameFlowTests : GameTest
 {

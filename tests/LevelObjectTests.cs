@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 13-20 of shared/JOBS.md: each level object with its partners, driven by the host's frames
-/// and contacts, and the rules they rest on.
+/// Each level object with its partners, driven by the host's frames and contacts, and the rules
+/// they rest on.
 /// </summary>
 public class LevelObjectTests : GameTest
 {

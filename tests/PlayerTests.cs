@@ -5,8 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 5-7 of shared/JOBS.md: the ball's moves, its deaths and the rewarded video, and the rules
-/// they rest on.
+/// The ball's moves, its deaths and the rewarded video, and the rules they rest on.
 /// </summary>
 public class PlayerTests : GameTest
 {
